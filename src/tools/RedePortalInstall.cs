@@ -20,8 +20,8 @@ static class Program {
     foreach (string exe in new[] { "msedge.exe", "chrome.exe" }) {
       foreach (RegistryKey hive in new[] { Registry.LocalMachine, Registry.CurrentUser }) {
         using (var key = hive.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\" + exe)) {
-          string f = key == null ? null : key.GetValue(null) as string;
-          if (f != null && File.Exists(f)) { return f; }
+          string path = key == null ? null : key.GetValue(null) as string;
+          if (path != null && File.Exists(path)) { return path; }
         }
       }
     }
